@@ -816,10 +816,11 @@ public class Controller_MainMenu : MonoBehaviour {
 		{
 			nextOptionButton = 1;
 		}
+		ChangeTexture();
 	}
 	/// <summary>
 	/// Mirror of IncOption, with prev wrapping from 1 to totalOptionButton. For example 1,2,3
-	/// becomes 6,1,2. Neither method calls ChangeTexture, so sprites are updated separately.
+	/// becomes 6,1,2. Both methods end by updating the sprites through ChangeTexture.
 	/// </summary>
 	void DecOption()
 	{
@@ -830,6 +831,7 @@ public class Controller_MainMenu : MonoBehaviour {
 		{
 			prevOptionButton = totalOptionButton;
 		}
+		ChangeTexture();
 	}	
 	
 	void InputHandler()
@@ -877,16 +879,16 @@ public class Controller_MainMenu : MonoBehaviour {
 		
 		// A swipe counts only when its horizontal travel exceeds touchThreshhold_X, 10% of screen
 		// width after Start; on a 1080-pixel screen that is 108 pixels. A swipe to the left moves
-		// forward and a swipe to the right moves back. Vertical travel and elapsed time are
-		// ignored.
+		// forward and a swipe to the right moves back, on the main menu only. Vertical travel and
+		// elapsed time are ignored.
 		if(deltaPos.x < -touchThreshhold_X  ||  deltaPos.x > touchThreshhold_X )
 		{
 			if(deltaPos.x < -touchThreshhold_X) 
 			{
-				IncOption();
+				Clicked_Next();
 			}
 			else  {
-				DecOption();
+				Clicked_Prev();
 			}					
 		}
 	}

@@ -181,4 +181,31 @@ public class MenuTests
 		Run(MENU + "Clicked_License", MENU + "Clicked_NextLicence");
 		Assert.True(Shown("LicenseMenu/Lic_2/Background"));
 	}
+
+	[Fact]
+	public void CarouselTurnsItsSpritesAndOpensTheCentreOption()
+	{
+		Launch();
+		string output = Run(MENU + "Clicked_Next");
+		Assert.Equal("play, Sound On, Achivement", Carousel());
+		for (int i = 1; i <= 6; i++)
+			Assert.Equal(i == 3, GameObject.Find("UI Root/MainMenu/Butons_MainMenu/Button_Current/Detail_" + i).GetComponent<UISprite>().enabled);
+		Assert.Contains("Button_Current: animation Button plays", output);
+		Run(MENU + "Clicked_CurrentButton");
+		Assert.Equal(0, Controller_StaticValues.isSound);
+	}
+
+	[Fact]
+	public void CarouselWrapsBothWaysAndSwipesPastTheThresholdOnTheMainMenuOnly()
+	{
+		Launch();
+		Run(MENU + "Clicked_Prev");
+		Assert.Equal("Help, About us, play", Carousel());
+		Run("swipe -300", "swipe -300", "swipe -300", "swipe -300", "swipe -300");
+		Assert.Equal("Licence, Help, About us", Carousel());
+		Run("swipe 300");
+		Assert.Equal("Achivement, Licence, Help", Carousel());
+		Run("swipe 100", "swipe -100", MENU + "Clicked_About", "swipe -300", MENU + "Clicked_Back");
+		Assert.Equal("Achivement, Licence, Help", Carousel());
+	}
 }
