@@ -208,4 +208,90 @@ public class MenuTests
 		Run("swipe 100", "swipe -100", MENU + "Clicked_About", "swipe -300", MENU + "Clicked_Back");
 		Assert.Equal("Achivement, Licence, Help", Carousel());
 	}
+
+	[Fact]
+	public void SavedBestScoreGoesToTheLeaderboardOnlyWhenSignedIn()
+	{
+		Launch("highScore=420", signedIn: true);
+		Assert.Equal(420, Activity.scores["Best Score"]);
+		Launch("highScore=420");
+		Assert.Empty(Activity.scores);
+		Launch("", signedIn: true);
+		Assert.Empty(Activity.scores);
+	}
+
+	[Fact]
+	public void LeaderboardButtonAsksToSignInThenOpensTheLeaderboards()
+	{
+		Launch();
+		Run(MENU + "Clicked_Facebook");
+		Assert.True(Activity.signedIn);
+		Assert.False(Activity.leaderboardShown);
+		Run(MENU + "Clicked_Facebook");
+		Assert.True(Activity.leaderboardShown);
+	}
+
+	[Fact]
+	public void ShareHandsTheStoreLinkToTheShareSheet()
+	{
+		Launch();
+		Run(MENU + "Clicked_Share");
+		Assert.Contains("https://play.google.com/store/apps/details?id=", Activity.sharedText);
+	}
+
+	[Fact]
+	public void PrivacyPanelOpensAtTheTopAndClosesByButtonOrBackKey()
+	{
+		Launch();
+		foreach (string close in new[] { MENU + "OnprivacyBackClick", "key Escape" })
+		{
+			Run(MENU + "OnPrivacyClick");
+			UIScrollBar scrollBar = GameObject.Find("UI Root/privacy_policy_prompt/Draggable/LagPosition/DragTilt/Panel/Quest Log/Scroll Bar").GetComponent<UIScrollBar>();
+			Assert.Equal(0, scrollBar.value);
+			Assert.False(Activity.adsShown);
+			scrollBar.value = 0.7f;
+			Run(close);
+			Assert.False(Shown("privacy_policy_prompt"));
+			Assert.True(Activity.adsShown);
+			Assert.True(Shown("MainMenu"));
+			Assert.False(Shown("ExitPrompt"));
+		}
+	}
+
+	[Fact]
+	public void AboutAndHelpOpenFromTheCentreAndReturn()
+	{
+		Launch();
+		Run(MENU + "Clicked_Prev", MENU + "Clicked_CurrentButton");
+		Assert.True(Shown("AboutMenu"));
+		Assert.False(Shown("MainMenu"));
+		Assert.False(Activity.plusOneShown);
+		Run(MENU + "Clicked_Back");
+		Assert.False(Shown("AboutMenu"));
+		Assert.True(Shown("MainMenu"));
+		Assert.True(Activity.plusOneShown);
+		Run(MENU + "Clicked_Prev", MENU + "Clicked_CurrentButton");
+		Assert.True(Shown("HelpMenu"));
+		Run("key Escape");
+		Assert.False(Shown("HelpMenu"));
+		Assert.True(Shown("MainMenu"));
+	}
+
+	[Fact]
+	public void BackButtonReturnsFromEverySubMenuAndDoesNothingOnTheMainMenu()
+	{
+		Launch();
+		foreach (string menu in new[] { "About:AboutMenu", "Achievment:Achievment", "License:LicenseMenu", "Help:HelpMenu" })
+		{
+			string[] names = menu.Split(':');
+			Run(MENU + "Clicked_" + names[0]);
+			Assert.True(Shown(names[1]));
+			Run(MENU + "Clicked_Back");
+			Assert.False(Shown(names[1]));
+			Assert.True(Shown("MainMenu"));
+			Assert.True(Activity.adsShown);
+		}
+		Assert.Empty(Run(MENU + "Clicked_Back"));
+		Assert.True(Shown("MainMenu"));
+	}
 }
