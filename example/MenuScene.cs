@@ -29,9 +29,13 @@ public static class MenuScene
 		Add(root, "LoadingMenu");
 		Add(root, "ExitPrompt");
 		Add(root, "privacy_policy_prompt/Draggable/LagPosition/DragTilt/Panel/Quest Log/Scroll Bar").AddComponent<UIScrollBar>();
-		GameObject lowerMessage = Add(root, "MessageCentre/Sprite_LowerMessage");
-		lowerMessage.AddComponent<Animation>();
-		Add(lowerMessage, "message").AddComponent<UILabel>();
+		GameObject messageCentre = Add(root, "MessageCentre");
+		foreach (string name in new[] { "Sprite_MidMessage", "Sprite_LowerMessage" })
+		{
+			GameObject message = Add(messageCentre, name);
+			message.AddComponent<Animation>();
+			Add(message, "message").AddComponent<UILabel>();
+		}
 
 		Controller_MainMenu menu = new GameObject("Controller_MainMenu").AddComponent<Controller_MainMenu>();
 		menu.sound = sound;

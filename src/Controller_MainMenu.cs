@@ -131,6 +131,7 @@ public class Controller_MainMenu : MonoBehaviour {
 		button_Current 			= GameObject.Find("UI Root/MainMenu/Butons_MainMenu/Button_Current");
 		button_Prev				= GameObject.Find("UI Root/MainMenu/Butons_MainMenu/Button_Prev");
 		button_Next				= GameObject.Find("UI Root/MainMenu/Butons_MainMenu/Button_Next");
+		ChangeTexture();
 
 		currentMenu = MAIN_MENU;
 		if(Controller_StaticValues.isSound==1) {
@@ -473,6 +474,7 @@ public class Controller_MainMenu : MonoBehaviour {
 		}else{
 			sound.spriteName = "no-sound";
 		}
+		ChangeTexture();
 	}
 	public void Clicked_License()
 	{

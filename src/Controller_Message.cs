@@ -1,13 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows short toast messages through the lower message sprite found at Start.
+/// Shows short toast messages through the mid and lower message sprites found at Start.
 /// </summary>
 public class Controller_Message : MonoBehaviour {
 	
+	GameObject midMessage;
 	GameObject lowerMessage;
 	
 	void Start () {
+		midMessage		= GameObject.Find("UI Root/MessageCentre/Sprite_MidMessage");
 		lowerMessage	= GameObject.Find("UI Root/MessageCentre/Sprite_LowerMessage");
 	}
 	
@@ -16,6 +18,9 @@ public class Controller_Message : MonoBehaviour {
 	}
 	public void ShowMidMessage(string mesg)
 	{
+		midMessage					.animation.Stop();
+		midMessage.transform.FindChild("message").transform.GetComponent<UILabel>().text = mesg;
+		midMessage					.animation.Play("showMidMessage");
 	}
 	
 	

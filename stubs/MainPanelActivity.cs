@@ -68,7 +68,7 @@ namespace com.games.apps.main
 		public string ShareOption(string text)
 		{
 			sharedText = text;
-			Print("ShareOption() share sheet opened");
+			Print("ShareOption(" + text + ") share sheet opened");
 			return text;
 		}
 	}

@@ -63,12 +63,22 @@ public class MenuTests
 		Assert.Equal("About us, play, Sound On", Carousel());
 	}
 
+	static string Message(string sprite)
+	{
+		return GameObject.Find("UI Root/MessageCentre/Sprite_" + sprite + "Message/message").GetComponent<UILabel>().text;
+	}
+
 	[Fact]
-	public void ShowLowerMessageSetsTheLabelAndPlaysTheAnimation()
+	public void ShowMidAndLowerMessageSetTheirOwnLabelAndPlayTheirAnimation()
 	{
 		Launch();
-		string output = Run("Controller_Message ShowLowerMessage Hello there");
-		Assert.Equal("Hello there", GameObject.Find("UI Root/MessageCentre/Sprite_LowerMessage/message").GetComponent<UILabel>().text);
+		string output = Run("Controller_Message ShowMidMessage Hi");
+		Assert.Equal("Hi", Message("Mid"));
+		Assert.Null(Message("Lower"));
+		Assert.Contains("Sprite_MidMessage: animation showMidMessage plays", output);
+		output = Run("Controller_Message ShowLowerMessage Hello there");
+		Assert.Equal("Hello there", Message("Lower"));
+		Assert.Equal("Hi", Message("Mid"));
 		Assert.Contains("Sprite_LowerMessage: animation showLowerMessage plays", output);
 	}
 
@@ -79,12 +89,15 @@ public class MenuTests
 		Run(MENU + "Clicked_Sound");
 		Assert.False(Music.isPlaying);
 		Assert.Equal(0, PlayerPrefs.GetInt("isSound"));
+		Assert.Equal("About us, play, no-sound", Carousel());
 		Launch(File.ReadAllText("PlayerPrefs.txt"));
 		Assert.False(Music.isPlaying);
 		Assert.Equal("no-sound", GameObject.Find("UI Root/MainMenu/Sound").GetComponent<UISprite>().spriteName);
+		Assert.Equal("About us, play, no-sound", Carousel());
 		Run(MENU + "Clicked_Sound");
 		Assert.True(Music.isPlaying);
 		Assert.Equal(1, PlayerPrefs.GetInt("isSound"));
+		Assert.Equal("About us, play, Sound On", Carousel());
 	}
 
 	[Fact]
