@@ -244,10 +244,12 @@ public class Controller_MainMenu : MonoBehaviour {
 						ctx.Call("hideAds",false);
 					}
 				}
+				GPlusTrue();
 				Clicked_Back_AchieMenu();
 			}
 			else if (currentMenu == ABOUT_MENU)
 			{	
+				GPlusTrue();
 				Clicked_Back_AboutMenu();
 			}
 			else if (currentMenu == LICE_MENU)
@@ -259,10 +261,12 @@ public class Controller_MainMenu : MonoBehaviour {
 						ctx.Call("hideAds",false);
 					}
 				}
+				GPlusTrue();
 				Clicked_Back_LiceMenu();
 			}
 			else if (currentMenu == HELP_MENU)
 			{	
+				GPlusTrue();
 				Clicked_Back_HelpMenu();
 			}
 			
@@ -413,7 +417,7 @@ public class Controller_MainMenu : MonoBehaviour {
 			{
 			case 1:Clicked_About();GPlusFalse();break;
 			case 2:Clicked_Play();GPlusFalse();break;
-			case 3:Clicked_Sound();GPlusFalse();break;
+			case 3:Clicked_Sound();break;
 			case 4:Clicked_Achievment();GPlusFalse();break;
 			// Licence is the only carousel item that hides ads here, although Clicked_License
 			// hides them too.
