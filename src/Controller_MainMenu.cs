@@ -44,14 +44,14 @@ public class Controller_MainMenu : MonoBehaviour {
 	/// Field initialisers run before Start; this value is overwritten there with 10% of screen
 	/// width.
 	/// </summary>
-	float touchThreshhold_X = 0.05f * Screen.width;
+	float touchThreshold_X = 0.05f * Screen.width;
 	int totalLicence = 1;
 	public UISprite sound;
 	public GameObject tickMark;
 	bool is_login;
 	/// <summary>
 	/// Asks the Android activity whether the player is signed in, and submits only if so. The
-	/// cached is_login is also read and written by FeachLeaderBoardData.
+	/// cached is_login is also read and written by FetchLeaderBoardData.
 	/// </summary>
 	void LeaderBoard_Submit_Score(int score )
 	{
@@ -77,8 +77,8 @@ public class Controller_MainMenu : MonoBehaviour {
 			
 	}
 
-	GameObject PrivacyPolicyPromt;
-	GameObject ResetScrollView;
+	GameObject PrivacyPolicyPrompt;
+	GameObject PrivacyScrollBar;
 	/// <summary>
 	/// The privacy panel and its scroll bar are looked up before the panel is deactivated, because
 	/// GameObject.Find does not return inactive objects. The same applies to every menu found here
@@ -86,8 +86,8 @@ public class Controller_MainMenu : MonoBehaviour {
 	/// </summary>
 	void Start () {
 
-		PrivacyPolicyPromt = GameObject.Find("UI Root/privacy_policy_prompt");
-		ResetScrollView = GameObject.Find("UI Root/privacy_policy_prompt/Draggable/LagPosition/DragTilt/Panel/Quest Log/Scroll Bar");
+		PrivacyPolicyPrompt = GameObject.Find("UI Root/privacy_policy_prompt");
+		PrivacyScrollBar = GameObject.Find("UI Root/privacy_policy_prompt/Draggable/LagPosition/DragTilt/Panel/Quest Log/Scroll Bar");
 		if (PlayerPrefs.HasKey ("highScore"))
 		{
 			LeaderBoard_Submit_Score(PlayerPrefs.GetInt("highScore"));
@@ -121,13 +121,13 @@ public class Controller_MainMenu : MonoBehaviour {
 		gameObject_HelpMenu		= GameObject.Find("UI Root/HelpMenu");
 		gameObject_LoadMenu     = GameObject.Find("UI Root/LoadingMenu");
 		achievementDetail = GameObject.Find("UI Root/Achievment/Detail").transform.GetComponent <UILabel >();
-		touchThreshhold_X = 0.1f * Screen.width;
+		touchThreshold_X = 0.1f * Screen.width;
 		NGUITools.SetActive(gameObject_AboutMenu,false);
 		NGUITools.SetActive(gameObject_AchieMenu,false);
 		NGUITools.SetActive(gameObject_LicenseMenu,false);
 		NGUITools.SetActive(gameObject_HelpMenu,false);
 		NGUITools.SetActive(gameObject_LoadMenu,false);
-		NGUITools.SetActive(PrivacyPolicyPromt,false);
+		NGUITools.SetActive(PrivacyPolicyPrompt,false);
 		button_Current 			= GameObject.Find("UI Root/MainMenu/Butons_MainMenu/Button_Current");
 		button_Prev				= GameObject.Find("UI Root/MainMenu/Butons_MainMenu/Button_Prev");
 		button_Next				= GameObject.Find("UI Root/MainMenu/Butons_MainMenu/Button_Next");
@@ -166,9 +166,9 @@ public class Controller_MainMenu : MonoBehaviour {
 			}
 		}
 
-		NGUITools.SetActive(PrivacyPolicyPromt,true);		
+		NGUITools.SetActive(PrivacyPolicyPrompt,true);		
 		// Resets the policy text to the top each time it opens.
-		ResetScrollView.GetComponent <UIScrollBar>().value = 0;
+		PrivacyScrollBar.GetComponent <UIScrollBar>().value = 0;
 	}
 	public void OnprivacyBackClick()
 	{
@@ -182,18 +182,18 @@ public class Controller_MainMenu : MonoBehaviour {
 		}
 
 		
-		NGUITools.SetActive(PrivacyPolicyPromt,false);	
+		NGUITools.SetActive(PrivacyPolicyPrompt,false);	
 	}
 	
 	void Update () 
 	{
-		UpdtaeTime();
+		UpdateTime();
 		InputHandler();
 		// The back key closes the privacy panel first if it is open. Otherwise it toggles the exit
 		// prompt from the main menu, or returns from a sub-menu to the main menu.
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{	
-			if(NGUITools.GetActive(PrivacyPolicyPromt))
+			if(NGUITools.GetActive(PrivacyPolicyPrompt))
 			{
 				using (AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))	{
 					
@@ -202,7 +202,7 @@ public class Controller_MainMenu : MonoBehaviour {
 						ctx.Call("hideAds",false);
 					}
 				}
-				NGUITools.SetActive(PrivacyPolicyPromt,false);			
+				NGUITools.SetActive(PrivacyPolicyPrompt,false);			
 			}
 			else if (currentMenu == MAIN_MENU)
 			{	
@@ -306,7 +306,7 @@ public class Controller_MainMenu : MonoBehaviour {
 			}
 		}
 	}
-	void UpdtaeTime()
+	void UpdateTime()
 	{
 		currentTime+=Time.deltaTime;
 	}
@@ -332,9 +332,9 @@ public class Controller_MainMenu : MonoBehaviour {
 
 	public void Clicked_Facebook()
 	{
-		FeachLeaderBoardData();
+		FetchLeaderBoardData();
 	}
-	void FeachLeaderBoardData()
+	void FetchLeaderBoardData()
 	{
 		using (AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
 		{
@@ -883,13 +883,13 @@ public class Controller_MainMenu : MonoBehaviour {
 		
 		Vector2 deltaPos = touch_EndPos - touch_StartPos;
 		
-		// A swipe counts only when its horizontal travel exceeds touchThreshhold_X, 10% of screen
+		// A swipe counts only when its horizontal travel exceeds touchThreshold_X, 10% of screen
 		// width after Start; on a 1080-pixel screen that is 108 pixels. A swipe to the left moves
 		// forward and a swipe to the right moves back, on the main menu only. Vertical travel and
 		// elapsed time are ignored.
-		if(deltaPos.x < -touchThreshhold_X  ||  deltaPos.x > touchThreshhold_X )
+		if(deltaPos.x < -touchThreshold_X  ||  deltaPos.x > touchThreshold_X )
 		{
-			if(deltaPos.x < -touchThreshhold_X) 
+			if(deltaPos.x < -touchThreshold_X) 
 			{
 				Clicked_Next();
 			}
