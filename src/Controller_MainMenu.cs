@@ -110,8 +110,7 @@ public class Controller_MainMenu : MonoBehaviour {
 
 		
 		
-		// Global scene and state codes that other controllers read; the numbers are kept as they
-		// stand.
+		// Global scene and state codes that other controllers read.
 		Controller_StaticValues.currentLoadedScene = 4;
 		Controller_StaticValues.currentGameState   = 5;
 		gameObject_MainMenu 	= GameObject.Find("UI Root/MainMenu");
@@ -384,7 +383,7 @@ public class Controller_MainMenu : MonoBehaviour {
 			using (AndroidJavaObject ctx = UnityPlayer.GetStatic<AndroidJavaObject>("ctx")) 
 			{
 				
-					string  VAL = ctx.Call<string>("ShareOption"," check it out 'Extreme 3D Taxi Simulator' -https://play.google.com/store/apps/details?id=zalbezo.games.e3ts");
+					ctx.Call<string>("ShareOption"," check it out 'Extreme 3D Taxi Simulator' -https://play.google.com/store/apps/details?id=zalbezo.games.e3ts");
 			}
 		}
 	}
