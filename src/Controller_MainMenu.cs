@@ -243,13 +243,11 @@ public class Controller_MainMenu : MonoBehaviour {
 						ctx.Call("hideAds",false);
 					}
 				}
-				GPlusTrue();
-				Clicked_Back_AchieMenu();
+				Clicked_Back();
 			}
 			else if (currentMenu == ABOUT_MENU)
 			{	
-				GPlusTrue();
-				Clicked_Back_AboutMenu();
+				Clicked_Back();
 			}
 			else if (currentMenu == LICE_MENU)
 			{	
@@ -260,13 +258,11 @@ public class Controller_MainMenu : MonoBehaviour {
 						ctx.Call("hideAds",false);
 					}
 				}
-				GPlusTrue();
-				Clicked_Back_LiceMenu();
+				Clicked_Back();
 			}
 			else if (currentMenu == HELP_MENU)
 			{	
-				GPlusTrue();
-				Clicked_Back_HelpMenu();
+				Clicked_Back();
 			}
 			
 			
